@@ -1,0 +1,42 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+public class TouchHandler : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
+{ 
+    public bool isTouch;
+    public void OnPointerDown(PointerEventData eventData)
+    {
+        isTouch = true;
+        GameObserver.inst.actualLaserBody.Activate(true, GameObserver.inst.spcolor.FirstOrDefault(val => val.col == GameObserver.inst.actualColor).sp);
+        StartCoroutine(vibroHandler());
+    }
+
+    /// <summary>
+    /// Vibrates every 0.85 s while held; the loop ends at its next check after isTouch turns false.
+    /// </summary>
+    IEnumerator vibroHandler()
+    {
+        while (isTouch)
+        {
+            Laser.inst.Vibrate();
+            yield return new WaitForSeconds(0.85f);
+        }
+    }
+    public void OnPointerUp(PointerEventData eventData)
+    {
+        isTouch = false; 
+        GameObserver.inst.actualLaserBody.Activate(false, null);
+        StopCoroutine(vibroHandler());
+    }
+
+    void OnDisable()
+    {
+        // Clearing isTouch ends the vibration loop if disabled mid-press.
+        isTouch = false;
+        StopCoroutine(vibroHandler());
+    }
+
+}
