@@ -1,5 +1,11 @@
 using UnityEngine;
 
+public enum stringFormatLang
+{
+    English,
+    Russian
+}
+
 /// <summary>
 /// Strings are compiled in, with English and Russian bodies only.
 /// </summary>
