@@ -178,14 +178,15 @@ public class CamMainClass
         Status = status;
         WebCamTexture newTexture = new WebCamTexture(camDevice, (int)width, (int)height, targetFPS);
 
-        // The new texture is assigned before the old one is stopped and dropped.
-        newTexture.Play();
+        // The old texture is stopped before the new one plays: most devices open one camera at a
+        // time.
         rawImg.material.mainTexture = newTexture;
         if(generetedTextures !=null)
         {
             generetedTextures.Stop();
             generetedTextures = null;
         }
+        newTexture.Play();
         generetedTextures = newTexture;
         psuedoCoroutineConsumer(true);
     }

@@ -7,15 +7,16 @@ using UnityEngine.EventSystems;
 public class TouchHandler : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 { 
     public bool isTouch;
+    IEnumerator vibro;
     public void OnPointerDown(PointerEventData eventData)
     {
         isTouch = true;
         GameObserver.inst.actualLaserBody.Activate(true, GameObserver.inst.spcolor.FirstOrDefault(val => val.col == GameObserver.inst.actualColor).sp);
-        StartCoroutine(vibroHandler());
+        StartCoroutine(vibro = vibroHandler());
     }
 
     /// <summary>
-    /// Vibrates every 0.85 s while held; the loop ends at its next check after isTouch turns false.
+    /// Vibrates every 0.85 s while held; release stops the loop.
     /// </summary>
     IEnumerator vibroHandler()
     {
@@ -29,14 +30,16 @@ public class TouchHandler : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
     {
         isTouch = false; 
         GameObserver.inst.actualLaserBody.Activate(false, null);
-        StopCoroutine(vibroHandler());
+        if (vibro != null)
+            StopCoroutine(vibro);
     }
 
     void OnDisable()
     {
-        // Clearing isTouch ends the vibration loop if disabled mid-press.
+        // Ends the vibration loop if disabled mid-press.
         isTouch = false;
-        StopCoroutine(vibroHandler());
+        if (vibro != null)
+            StopCoroutine(vibro);
     }
 
 }

@@ -25,7 +25,7 @@ public static class MyUtils  {
     public static AudioSource GetElementAtName(this ICollection<AudioSource> list, string name)
     {
         if (list.Count < 1) return null;
-        return list.FirstOrDefault(s => s.clip.name == name);
+        return list.FirstOrDefault(s => s.clip != null && s.clip.name == name);
     }
 
     public static AudioSource GetEmptySrc(this ICollection<AudioSource> list)

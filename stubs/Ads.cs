@@ -20,7 +20,11 @@ namespace UnityEngine.Advertisements
 
         public static bool isShowing => false;
 
-        public static void Initialize(string gameId) => initialized = true;
+        public static void Initialize(string gameId, bool testMode)
+        {
+            initialized = true;
+            Engine.Effect("ads initialized" + (testMode ? " in test mode" : ""));
+        }
 
         public static bool IsReady(string placementId) => initialized && Outcome != null;
 

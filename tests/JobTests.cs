@@ -44,6 +44,12 @@ public class JobTests : GameTest
         Assert.Equal(1, Time.timeScale);
         Do("tap Body1");
         Assert.NotNull(Find("LaserBody1"));
+        ShowUnityAd.inst = null;
+        var ads = new GameObject("Ads");
+        ads.SetActive(false);
+        ads.AddComponent<ShowUnityAd>().UnityTestMode = true;
+        ads.SetActive(true);
+        Assert.True(Got("ads initialized in test mode"));
     }
 
     [Fact]
@@ -79,6 +85,8 @@ public class JobTests : GameTest
         Assert.True(Got("sound: laser_off"));
         Assert.True(Got("java android.hardware.Camera.open.release()"));
         Assert.Equal(2, Count("vibrate"));
+        Do("press TouchArea", "release TouchArea", "press TouchArea", "wait 1");
+        Assert.Equal(5, Count("vibrate"));
     }
 
     [Fact]
@@ -109,6 +117,7 @@ public class JobTests : GameTest
         share.OnShareTextWithAudio("with audio", path);
         Do("wait 0.1");
         Assert.True(Got("EXTRA_TEXT, text only"));
+        Assert.True(Got("setType(text/plain)"));
         Assert.True(Got("setType(audio/*)"));
         Assert.Equal(2, Engine.Effects.Count(e => e.Contains("EXTRA_STREAM")));
         Assert.Equal(3, Engine.Effects.Count(e => e.EndsWith("startActivity(android.content.Intent)")));
@@ -124,6 +133,7 @@ public class JobTests : GameTest
         Assert.Equal(("Camera 0", true), (back.deviceName, back.isPlaying));
         Do("cam front");
         Assert.Equal(("Camera 1", true, false), (Feed().deviceName, Feed().isPlaying, back.isPlaying));
+        Assert.True(Engine.Effects.IndexOf("camera Camera 0 stops") < Engine.Effects.IndexOf("camera Camera 1 plays"));
         Do("pause");
         Assert.False(Feed().isPlaying);
         Do("resume", "cam off");

@@ -130,6 +130,9 @@ public class RuleTests : GameTest
         Assert.Equal(0, new List<int>().RandomElement());
         Assert.Equal(7, new List<int> { 7 }.RandomElement());
         Assert.Null(SoundController.Instance.src.GetElementAtName("missing"));
+        SoundController.Instance.src.Insert(0, new AudioSource());
+        Do("tap More");
+        Assert.Equal(1, Count("sound: click"));
         Assert.False(MyUtils.LoadBool("unknown"));
         Assert.True(PlayerPrefs.HasKey("unknown"));
         MyUtils.SaveBool("saved", true);
