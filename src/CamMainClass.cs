@@ -46,7 +46,7 @@ public class CamMainClass
 
     public void CreateCam(CamStat status,GameObject obj)
     {
-        // Order matters: rawImg, rect and BridgeMono must be set before generatCamTexture uses
+        // Order matters: rawImg, rect and BridgeMono must be set before generateCamTexture uses
         // them and starts the loop.
         Setparam(obj);
         if (!obj.GetComponent<DisableFinder>())
@@ -55,7 +55,7 @@ public class CamMainClass
         }
         BridgeMono = obj.GetComponent<DisableFinder>();
         BridgeMono.init(this);
-        generatCamTexture(status);
+        generateCamTexture(status);
 
     }
     public void Setparam(GameObject obj)
@@ -77,21 +77,21 @@ public class CamMainClass
     {
         if (generetedTextures != null)
             generetedTextures.Stop();
-        psuedoCoroutineConsumer(false);
+        runFrameLoop(false);
     }
 
     public void Enable()
     {
         if (generetedTextures != null)
             generetedTextures.Play();
-        psuedoCoroutineConsumer(true);
+        runFrameLoop(true);
     }
     public void ChangeCam(CamStat stat)
     {
         // Switching needs both a front and a back camera; otherwise the current feed stays.
         if (AvalibleCamers != AvalibleCam.full)
             return;
-        generatCamTexture(stat);
+        generateCamTexture(stat);
     }
     public void pause(bool isPause)
     {
@@ -118,7 +118,7 @@ public class CamMainClass
         }
                 
     }
-    void generatCamTexture(CamStat status)
+    void generateCamTexture(CamStat status)
     {
         Devices.Clear();
         _devices = WebCamTexture.devices;
@@ -188,16 +188,16 @@ public class CamMainClass
         }
         newTexture.Play();
         generetedTextures = newTexture;
-        psuedoCoroutineConsumer(true);
+        runFrameLoop(true);
     }
 
-    void psuedoCoroutineConsumer(bool status)
+    void runFrameLoop(bool status)
     {
         Debug.Log("StartCoro");
         if(BridgeMono !=null)
         {
             if (status)
-                BridgeMono.BridgetoMonoAndStartCoro(Optimization());
+                BridgeMono.BridgetoMonoAndStartCoro(FrameLoop());
             else
                 BridgeMono.BridgetoMonoAndStopCoro();
         }
@@ -207,7 +207,7 @@ public class CamMainClass
     /// Runs every frame with no exit of its own. Example: angle 90 with vertical mirroring gives
     /// -90 + 180 = 90 degrees; a 1280x720 feed gives aspect ratio 1.78.
     /// </summary>
-    IEnumerator Optimization()
+    IEnumerator FrameLoop()
     {
         while (true)
         {
@@ -215,8 +215,7 @@ public class CamMainClass
             {
                 if (generetedTextures.isPlaying)
                 {
-                    var rotationConst = generetedTextures.videoRotationAngle;
-                    var rotationResult = -rotationConst;
+                    var rotation = -generetedTextures.videoRotationAngle;
 
 
                     var isVert = generetedTextures.videoVerticallyMirrored;
@@ -224,13 +223,12 @@ public class CamMainClass
 
                     if (isVert == true)
                     {
-                        rotationResult += 180;
+                        rotation += 180;
                     }
 
-                    rect.localEulerAngles = new Vector3(0, 0, (float)rotationResult);
+                    rect.localEulerAngles = new Vector3(0, 0, rotation);
 
-                    float ratio = (float)generetedTextures.width / (float)generetedTextures.height;
-                    ARF.aspectRatio = ratio;
+                    ARF.aspectRatio = (float)generetedTextures.width / generetedTextures.height;
 
                     
                     rawImg.color = Color.white;
