@@ -74,7 +74,7 @@ public static class Scenes
             toggle.isLock = color >= ColorLaser.green;
             observer.listToogle.Add(toggle);
         }
-        observer.spcolor = Enum.GetValues<ColorLaser>().Select(c => new spsaves { col = c, sp = Art("beam_" + c) }).ToList();
+        observer.spcolor = Enum.GetValues<ColorLaser>().Select(c => new ColorSprite { col = c, sp = Art("beam_" + c) }).ToList();
         Add<TouchHandler>("TouchArea");
         Setting("Vibration", true);
         Setting("Torch", false);

@@ -14,7 +14,7 @@ public class GlobalObserver {
 }
 
 [System.Serializable]
-public class spsaves
+public class ColorSprite
 {
     public ColorLaser col;
     public Sprite sp;
@@ -29,7 +29,7 @@ public class GameObserver : MonoBehaviour {
 
     public List<ToogleColor> listToogle;
     [SerializeField]
-    public List<spsaves> spcolor;
+    public List<ColorSprite> spcolor;
 
     private void Awake()
     {
