@@ -66,20 +66,20 @@ public class Localization  {
     public string GetString(string key)
     {
         // An unknown key returns this literal text instead of throwing.
-        string reternString = "parse error";
+        string result = "parse error";
         
         if (LocalizationDict.ContainsKey(key))
         {
             if (GetLanguage() == stringFormatLang.English)
             {
-                reternString = LocalizationDict[key].EngBody;
+                result = LocalizationDict[key].EngBody;
             }
             else
             {
-                reternString = LocalizationDict[key].RuBody;
+                result = LocalizationDict[key].RuBody;
             }
         }
 
-        return reternString;
+        return result;
     }
 }

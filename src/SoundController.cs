@@ -29,9 +29,9 @@ public class SoundController : MonoBehaviour {
         // and Stop.
         foreach (var cli in clip.Where(cli => cli != null))
         {
-            var inst = gameObject.AddComponent<AudioSource>();
-            inst.clip = cli;
-            src.Add(inst);
+            var source = gameObject.AddComponent<AudioSource>();
+            source.clip = cli;
+            src.Add(source);
         }
     }
 
