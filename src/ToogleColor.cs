@@ -33,9 +33,8 @@ public class ToogleColor : MonoBehaviour, IPointerUpHandler
         // stored as 1 unlocked or 0 locked.
         if (PlayerPrefs.HasKey(gameObject.name))
         {
-            int intToopen = PlayerPrefs.GetInt(gameObject.name);
             // Only a saved 0 locks.
-            isLock = (intToopen == 0);
+            isLock = PlayerPrefs.GetInt(gameObject.name) == 0;
         }
         else
             PlayerPrefs.SetInt(gameObject.name, isLock == false ? 1 : 0);

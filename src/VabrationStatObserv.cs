@@ -16,12 +16,12 @@ public class VabrationStatObserv : MonoBehaviour
             if (isVibartion)
             {
                 GlobalObserver.inst.vibration = !GlobalObserver.inst.vibration;
-                (GetComponent<Image>()).sprite = GlobalObserver.inst.vibration ? on : off;
+                GetComponent<Image>().sprite = GlobalObserver.inst.vibration ? on : off;
             }
             else
             {
                 GlobalObserver.inst.FL = !GlobalObserver.inst.FL;
-                (GetComponent<Image>()).sprite = GlobalObserver.inst.FL ? on : off;
+                GetComponent<Image>().sprite = GlobalObserver.inst.FL ? on : off;
                 // The flashlight runs only while the beam shows and FL is on; these checks start
                 // or stop it to match.
                 if (GameObserver.inst.actualLaserBody.Activatebool && !Laser.inst.Active && GlobalObserver.inst.FL)

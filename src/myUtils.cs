@@ -49,27 +49,23 @@ public static class MyUtils  {
     /// </summary>
     public static void ToGray(this Image img, float time)
     {
-        var saved = img.color;
-        img.color = Color.Lerp(Color.gray, saved, time);     
+        img.color = Color.Lerp(Color.gray, img.color, time);     
     }
 
     public static void ToWhite(this Image img, float time)
     {
-        var saved = img.color;
-        img.color = Color.Lerp(Color.white, saved, time);
+        img.color = Color.Lerp(Color.white, img.color, time);
     }
 
     public static void ToColor(this Image img, Color color, float time)
     {        
-        var saved = img.color;
-        img.color = Color.Lerp(color, saved, time);
+        img.color = Color.Lerp(color, img.color, time);
     }
 
 
     public static void SaveBool(string name, bool value)
     {
-        var d = value ? 1 : 0; 
-        PlayerPrefs.SetInt(name, d);
+        PlayerPrefs.SetInt(name, value ? 1 : 0);
     }
     /// <summary>
     /// A missing key is stored as false, so HasKey holds after the first read. Any stored value
@@ -82,8 +78,7 @@ public static class MyUtils  {
         SaveBool(name,false);
         return false;
         }
-        var value = PlayerPrefs.GetInt(name);
-        return value == 1;
+        return PlayerPrefs.GetInt(name) == 1;
     }
     #endregion
 
