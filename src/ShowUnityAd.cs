@@ -64,7 +64,7 @@ public class ShowUnityAd : MonoBehaviour {
         switch (result)
         {
             case ShowResult.Finished:
-                ADSSetParams();
+                Unlock();
                 break;
             case ShowResult.Skipped:
                 Debug.Log("Ad skipped. Son, I am dissapointed in you");
@@ -75,7 +75,7 @@ public class ShowUnityAd : MonoBehaviour {
         }
     }
 
-    void ADSSetParams()
+    void Unlock()
     {
         
 
